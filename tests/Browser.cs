@@ -36,8 +36,9 @@ public sealed class Browser
         await Read(await client.PostAsync(Url, new FormUrlEncodedContent(form)));
     }
 
-    // The postback target of the link whose text is given.
-    public string LinkTarget(string text) => Regex.Match(Html, "__doPostBack\\('([^']+)',''\\)\"[^>]*>" + text + "<").Groups[1].Value;
+    // Follows the first link button whose text is given, as its __doPostBack does.
+    public Task Click(string text) =>
+        Post(("__EVENTTARGET", Regex.Match(WebUtility.HtmlDecode(Html), "__doPostBack\\('([^']+)',''\\)\"[^>]*>" + text + "<").Groups[1].Value));
 
     async Task Read(HttpResponseMessage response)
     {

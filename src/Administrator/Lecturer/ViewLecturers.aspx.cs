@@ -38,7 +38,7 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
         Lecturers.DataBind();
 
         int tot = Convert.ToInt16(ds.Tables[1].Rows[0][0].ToString()); 
-        bool isFirstPage = (PageIndex == 1);
+        bool isFirstPage = (PageIndex == 0);
         lnkFirst.Visible = !isFirstPage;
         lnkPrev.Visible = !isFirstPage;
         int cnt = (tot - 1) / PageSize;
@@ -103,6 +103,7 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
             UsernameToMatch = e.CommandName;
         }
         
+        PageIndex = 0;
         BindLecturersList(); 
     }
     
@@ -112,7 +113,7 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
         {
             object o = ViewState["PageIndex"];
          	if(o == null)
-           	    return 1;
+           	    return 0;
          	return (int)o;
         }
         set
