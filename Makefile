@@ -4,6 +4,7 @@ STUB = src/bin/SqlClient.dll
 DB = src/App_Data/aspnetdb.sqlite
 RUN = /tmp/lecturers-run
 TEST = /tmp/lecturers-test
+TEST_DB = $(TEST)/site/App_Data/aspnetdb.sqlite
 
 # start SITE,HTTP-PORT,FASTCGI-PORT,FOLDER: Mono's FastCGI server in the background, then nginx in front.
 start = mkdir -p $(4) && sed 's|@SITE@|$(1)|; s|@PORT@|$(2)|; s|@FASTCGI@|$(3)|; s|@TMP@|$(4)|' nginx.conf > $(4)/nginx.conf && \
@@ -28,10 +29,10 @@ run: $(STUB) $(DB)
 	$(call start,$(CURDIR)/src,8080,9000,$(RUN)) -g 'daemon off;'
 
 test: $(STUB)
-	rm -rf $(TEST) && mkdir -p $(TEST) && cp -r src $(TEST)/site && rm -f $(TEST)/site/$(DB:src/%=%)
-	sqlite3 $(TEST)/site/$(DB:src/%=%) < src/App_Data/aspnetdb.sql
+	rm -rf $(TEST) && mkdir -p $(TEST) && cp -r src $(TEST)/site && rm -f $(TEST_DB)
+	sqlite3 $(TEST_DB) < src/App_Data/aspnetdb.sql
 	$(call start,$(TEST)/site,18080,19000,$(TEST)) && \
 	for i in $$(seq 60); do curl -sf -o /dev/null http://127.0.0.1:18080/Login.aspx && break; sleep 1; done && \
-	SITE_URL=http://127.0.0.1:18080 DB=$(TEST)/site/$(DB:src/%=%) dotnet test tests
+	SITE_URL=http://127.0.0.1:18080 DB=$(TEST_DB) dotnet test tests
 
 .PHONY: all deps run test
