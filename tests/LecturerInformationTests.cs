@@ -5,6 +5,8 @@ using Xunit;
 public class LecturerInformationTests
 {
     const string Page = "/Administrator/Lecturer/LecturerInformation.aspx";
+    // A new password that the account cannot take leaves the old one.
+    const string NotUpdated = "Nothing was updated: a new password needs at least 7 characters";
 
     // Signs in as admin, adds a lecturer and opens its page.
     static async Task<(Browser Admin, string Nip)> OpenNewLecturer()
@@ -35,6 +37,9 @@ public class LecturerInformationTests
     public async Task UpdatesTheRecordTheEmailAndThePassword()
     {
         var (admin, nip) = await OpenNewLecturer();
+        await admin.Post(("NewPassword", "short"), ("UpdateUser", "Update"));
+        Assert.Contains(NotUpdated, admin.Html);
+        Assert.True(await Browser.SignsIn(nip, nip));
         await admin.Post(("FirstName", "Nora"), ("Email", "nora" + nip + "@uni.test"), ("NewPassword", "new-password"), ("UpdateUser", "Update"));
         Assert.Contains("The lecturer has been updated...", admin.Html);
         await admin.Open(Page + "?user=" + nip);
@@ -51,6 +56,8 @@ public class LecturerInformationTests
         await admin.Post(("IsApproved", null), ("__EVENTTARGET", "IsApproved"));
         Assert.Contains("The user's approved status has been updated.", admin.Html);
         Assert.False(await Browser.SignsIn(nip, nip));
+        await admin.Post(("NewPassword", "new-password"), ("UpdateUser", "Update"));
+        Assert.Contains(NotUpdated, admin.Html);
 
         await admin.Open(Page + "?user=admin");
         Assert.Matches("<input id=\"IsApproved\"[^>]* disabled=", admin.Html);
@@ -65,6 +72,8 @@ public class LecturerInformationTests
         await admin.Open(Page + "?user=" + nip);
         Assert.Contains("This account is locked out.", admin.Html);
         Assert.Contains("id=\"UnlockUserButton\"", admin.Html);
+        await admin.Post(("NewPassword", "new-password"), ("UpdateUser", "Update"));
+        Assert.Contains(NotUpdated, admin.Html);
         await admin.Post(("UnlockUserButton", "Unlock"));
         Assert.Contains("The user account has been unlocked.", admin.Html);
         Assert.True(await Browser.SignsIn(nip, nip));

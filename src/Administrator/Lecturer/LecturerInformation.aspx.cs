@@ -107,6 +107,12 @@ public partial class Administrator_Lecturer_LecturerInformation : System.Web.UI.
     {
     	string username = Request.QueryString["user"];
         MembershipUser u = Membership.GetUser(username);
+        if (NewPassword.Text != "" && (NewPassword.Text.Length < Membership.MinRequiredPasswordLength || !u.IsApproved || u.IsLockedOut))
+        {
+            ErrorMessage.Text = "<div class='response-msg error ui-corner-all'><span>Error message</span>Nothing was updated: a new password needs at least " + Membership.MinRequiredPasswordLength + " characters, and an approved account that is not locked out.</div>";
+            ErrorMessage.Visible = true;
+            return;
+        }
         
         Guid userId = (Guid)u.ProviderUserKey;
         string connectionString = ConfigurationManager.ConnectionStrings["DefaultConnection"].ConnectionString;
