@@ -49,8 +49,7 @@ public partial class Administrator_Lecturer_AddNewLecturer : System.Web.UI.Page
                 myCommand.ExecuteNonQuery();
    	            myConnection.Close();
    	        }
-      	    string rolename = "Lecturer";
-          	Roles.AddUserToRole(NIP.Text, rolename);
+          	Roles.AddUserToRole(NIP.Text, "Lecturer");
       		ErrorMessage.Text = "<div class='response-msg success ui-corner-all'><span>Sucess message</span>The lecturer was successfully added!</div>";
       		ErrorMessage.Visible = true;
       		break;

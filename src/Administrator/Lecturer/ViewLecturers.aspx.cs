@@ -28,7 +28,7 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
         SqlCommand myCommand = new SqlCommand("sp_LecturerRec", myConnection);
         myCommand.CommandType = CommandType.StoredProcedure;
         myCommand.Parameters.Add("@FirstName", SqlDbType.Char).Value = UsernameToMatch;
-        myCommand.Parameters.Add("@pg", SqlDbType.Int).Value = Convert.ToInt16(PageIndex); 
+        myCommand.Parameters.Add("@pg", SqlDbType.Int).Value = PageIndex; 
         myCommand.Parameters.Add("@pgSize", SqlDbType.Int).Value = PageSize; 
         SqlDataAdapter da = new SqlDataAdapter();
         da.SelectCommand = myCommand;
@@ -159,7 +159,7 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
         SqlCommand myCommand = new SqlCommand("sp_LecturerRec", myConnection);
         myCommand.CommandType = CommandType.StoredProcedure;
         myCommand.Parameters.Add("@FirstName", SqlDbType.Char).Value = UsernameToMatch;
-        myCommand.Parameters.Add("@pg", SqlDbType.Int).Value = Convert.ToInt16(PageIndex); 
+        myCommand.Parameters.Add("@pg", SqlDbType.Int).Value = PageIndex; 
         myCommand.Parameters.Add("@pgSize", SqlDbType.Int).Value = PageSize; 
         SqlDataAdapter da = new SqlDataAdapter();
         da.SelectCommand = myCommand;
