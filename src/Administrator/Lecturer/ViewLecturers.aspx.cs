@@ -41,8 +41,8 @@ public partial class Administrator_Lecturer_ViewLecturers : System.Web.UI.Page
         bool isFirstPage = (PageIndex == 0);
         lnkFirst.Visible = !isFirstPage;
         lnkPrev.Visible = !isFirstPage;
-        int cnt = (tot - 1) / PageSize;
-        bool isLastPage = (PageIndex >= cnt);
+        int lastPageIndex = (tot - 1) / PageSize;
+        bool isLastPage = (PageIndex >= lastPageIndex);
         lnkNext.Visible = !isLastPage;
         lnkLast.Visible = !isLastPage;
         
